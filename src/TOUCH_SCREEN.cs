@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Receives pointer presses only if an EventSystem and a raycast target on this object are present.
+/// </summary>
+public class TOUCH_SCREEN : MonoBehaviour, IPointerDownHandler
+{
+    public GameObject TOUCH_EFF;
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        // Screen x split at 640 pixels; both halves spawn the same effect and differ only in the
+        // log letter.
+        if (eventData.position.x < 640)
+        {
+            Debug.Log("X" + eventData.position.x);
+            Debug.Log("Y" + eventData.position.y);
+            GameObject A = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation) as GameObject;
+            // The prefab's own position is replaced by the press point, which is in screen pixels.
+            A.transform.position = eventData.pressPosition;
+            Debug.Log("R");
+        }
+        if (eventData.position.x >= 640)
+        {
+            Debug.Log("X" + eventData.position.x);
+            Debug.Log("Y" + eventData.position.y);
+            GameObject A = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation) as GameObject;
+            A.transform.position = eventData.pressPosition;
+            Debug.Log("L");
+
+        }
+    }
+}

@@ -15,8 +15,7 @@ public class TOUCH_PLAYER : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        // Matches only the tag spelled "PLATER"; a tag spelled differently never triggers this.
-        if (other.gameObject.tag == "PLATER")
+        if (other.gameObject.tag == "PLAYER")
         {
             Destroy(gameObject);
         }

@@ -40,14 +40,15 @@ public class camera_shake : MonoBehaviour
     public void StopShaking()
     {
         isShaking = false;
+        transform.localPosition = initialPosition;
     }
 
     void Update()
     {
         if (isShaking)
         {
-            // Random offset up to the amplitude in any direction, including z. The camera is not
-            // moved back to rest after stopping.
+            // Random offset up to the amplitude in any direction, including z. StopShaking puts the
+            // camera back at rest.
             transform.localPosition = initialPosition + UnityEngine.Random.insideUnitSphere * _amplitude;
         }
     }

@@ -133,7 +133,9 @@ public class JobTests
 
         Type("press LOGO_MAIN HOW_TO_PLAY_ON_OFF", "run 0.1");
         Assert.Equal("OFF", Get<Text>("HOW_TO_PLAY_TEXT").text);
-        Type("press LOGO_MAIN HOW_TO_PLAY_OR_PLAY");
+        Type("press LOGO_MAIN HOW_TO_PLAY_ON_OFF", "run 0.1");
+        Assert.Equal("ON", Get<Text>("HOW_TO_PLAY_TEXT").text);
+        Type("press LOGO_MAIN HOW_TO_PLAY_ON_OFF", "run 0.1", "press LOGO_MAIN HOW_TO_PLAY_OR_PLAY");
         Assert.Equal("PLQY", SceneManager.current);
 
         Menu();

@@ -42,9 +42,10 @@ public static class Scenes
         return o;
     }
 
-    static GameObject Trap(string name, float x, float y)
+    /// <summary>A trap, or with another tag an item: a blank sprite that a contact or the DESTROY trigger removes.</summary>
+    static GameObject Trap(string name, float x, float y, string tag = "TRAP")
     {
-        GameObject o = Prefab(name, x, y, "TRAP");
+        GameObject o = Prefab(name, x, y, tag);
         o.AddComponent<SpriteRenderer>();
         o.AddComponent<BoxCollider2D>();
         o.AddComponent<TOUCH_DESTROY>();
@@ -62,11 +63,17 @@ public static class Scenes
 
     static void Set(object target, string field, object value) => target.GetType().GetField(field).SetValue(target, value);
 
+    /// <summary>The four tracks as objects named prefix01 to prefix04, each set on the owner's field of that name.</summary>
+    static void Tracks(MonoBehaviour owner, string prefix, GameObject parent)
+    {
+        for (int i = 0; i < 4; i++)
+            Set(owner, prefix + "0" + (i + 1), With<AudioSource>(Obj(prefix + "0" + (i + 1), parent), a => a.clip = tracks[i]).gameObject);
+    }
+
     static void Tracks()
     {
         var music = Obj("music_cheak").AddComponent<music_cheak>();
-        for (int i = 0; i < 4; i++)
-            Set(music, "music_0" + (i + 1), With<AudioSource>(Obj("music_0" + (i + 1), music.gameObject), a => a.clip = tracks[i]).gameObject);
+        Tracks(music, "music_", music.gameObject);
     }
 
     static void Characters(GameObject parent)
@@ -144,11 +151,8 @@ public static class Scenes
             Set(music, "TRAP_0" + i, Trap("TRAP_0" + i, 20, -4));
             Set(music, "TRAP_0" + i + "_2", Trap("TRAP_0" + i + "_2", 20, -4));
         }
-        music.hp_item = Prefab("HP_ITEM", 20, -4, "HP_ITEM");
-        music.hp_item.AddComponent<SpriteRenderer>();
-        music.hp_item.AddComponent<BoxCollider2D>();
+        music.hp_item = Trap("HP_ITEM", 20, -4, "HP_ITEM");
         music.hp_item.AddComponent<ITEM_COLOR>();
-        music.hp_item.AddComponent<TOUCH_DESTROY>();
         GameObject camera = Obj("Main Camera", rig);
         camera.AddComponent<camera_shake>();
         camera.AddComponent<AudioListener>();
@@ -211,8 +215,7 @@ public static class Scenes
         builder.GROUND_POS = Obj("GROUND_POS", null, 20, -6);
         builder.SELECT_MUSIC = Obj("SELECT_MUSIC");
         builder.START_EFF = Obj("START_EFF");
-        for (int i = 0; i < 4; i++)
-            Set(builder, "SELECT_0" + (i + 1), With<AudioSource>(Obj("SELECT_0" + (i + 1)), a => a.clip = tracks[i]).gameObject);
+        Tracks(builder, "SELECT_", null);
         builder.bgm = builder.SELECT_01.GetComponent<AudioSource>();
         builder.L = Obj("Main Camera").AddComponent<AudioListener>();
         Obj("PLAYER", null, -5, -2, "PLAYER").AddComponent<BoxCollider2D>();

@@ -47,18 +47,25 @@ namespace UnityEngine
             playing = live;
         }
 
-        int Now => (int)(time * clip.frequency);
+        /// <summary>The latest count samples of the channel up to time.</summary>
+        double[] Latest(int count, int channel)
+        {
+            int now = (int)(time * clip.frequency);
+            var x = new double[count];
+            for (int i = 0; i < count; i++) x[i] = clip.Sample(now - count + i, channel);
+            return x;
+        }
 
         public void GetOutputData(float[] samples, int channel)
         {
-            for (int i = 0; i < samples.Length; i++) samples[i] = clip.Sample(Now - samples.Length + i, channel);
+            double[] x = Latest(samples.Length, channel);
+            for (int i = 0; i < samples.Length; i++) samples[i] = (float)x[i];
         }
 
         /// <summary>Magnitudes of the latest 2 × samples.Length samples, one bin a value from 0 Hz to half the sample rate.</summary>
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
         {
-            var x = new double[samples.Length * 2];
-            for (int i = 0; i < x.Length; i++) x[i] = clip.Sample(Now - x.Length + i, channel);
+            double[] x = Latest(samples.Length * 2, channel);
             IWindow shape = window switch
             {
                 FFTWindow.Rectangular => new FftSharp.Windows.Rectangular(),

@@ -125,6 +125,7 @@ public static class Scenes
         });
 
         Tracks();
+        Obj("Main Camera", null, 0, 0, "MainCamera").AddComponent<Camera>();
         GameObject touchEffect = Effect("TOUCH_EFF");
         Obj("TOUCH_SCREEN").AddComponent<TOUCH_SCREEN>().TOUCH_EFF = touchEffect;
         Obj("SCREEN_TOUCH_EFF").AddComponent<SCREEN_TOUCH_EFF>().TOUCH_EFF = touchEffect;

@@ -74,6 +74,8 @@ public class MUSIC_GM : MonoBehaviour {
 		Time.timeScale = 0;
 		SELECT_MUSIC.SetActive (true);
 		SELECT_MUSIC_CHANG = true;
+		// A track chosen before a reload is chosen again, which skips the menu.
+		if (SELECT_MUSIC_COUNT != 0) gameObject.SendMessage ("SELECT_" + SELECT_MUSIC_COUNT);
 
 		fStartXPos = transform.position.x;
 	
@@ -156,7 +158,7 @@ public class MUSIC_GM : MonoBehaviour {
 		G = ((int) bgm.time);
 		
 		
-		bgm.GetOutputData (HZ, G);
+		bgm.GetOutputData (HZ, 0);
 		
 		float TT = bg_bpm;		
 		

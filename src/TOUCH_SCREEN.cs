@@ -27,8 +27,8 @@ public class TOUCH_SCREEN : MonoBehaviour, IPointerDownHandler
             Debug.Log("X" + eventData.position.x);
             Debug.Log("Y" + eventData.position.y);
             GameObject A = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation) as GameObject;
-            // The prefab's own position is replaced by the press point, which is in screen pixels.
-            A.transform.position = eventData.pressPosition;
+            // The prefab's own position is replaced by the world point under the press.
+            A.transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.pressPosition);
             Debug.Log("R");
         }
         if (eventData.position.x >= 640)
@@ -36,7 +36,7 @@ public class TOUCH_SCREEN : MonoBehaviour, IPointerDownHandler
             Debug.Log("X" + eventData.position.x);
             Debug.Log("Y" + eventData.position.y);
             GameObject A = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation) as GameObject;
-            A.transform.position = eventData.pressPosition;
+            A.transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.pressPosition);
             Debug.Log("L");
 
         }

@@ -368,10 +368,9 @@ public class JobTests
     public void J17_EffectsComeAndGoTrapsItemsAndNotesAreRemovedAndThingsFollow()
     {
         Menu();
-        Type("touch 100 200");
-        Assert.Equal("(100, 200, 0)", Find("TOUCH_EFF(Clone)").transform.position.ToString());
-        Type("run 0.1");
+        Type("touch 100 200", "run 0.1");
         Assert.Equal(7, Named("TOUCH_EFF(Clone)").Length);
+        Assert.All(Named("TOUCH_EFF(Clone)"), e => Assert.Equal("(-6.75, -2.5, 0)", e.transform.position.ToString()));
         Type("release", "run 0.6");
         Assert.Empty(Named("TOUCH_EFF(Clone)"));
         float offset = Get<Renderer>("BG").material.mainTextureOffset.x;

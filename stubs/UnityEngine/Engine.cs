@@ -80,6 +80,15 @@ namespace UnityEngine
         public Material material = new Material();
     }
 
+    /// <summary>An orthographic camera showing 5 world units above and below its centre; the one tagged MainCamera is main.</summary>
+    public class Camera : Component
+    {
+        public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
+
+        public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position +
+            new Vector3((p.x / Screen.width - 0.5f) * 10f * Screen.width / Screen.height, (p.y / Screen.height - 0.5f) * 10f, p.z);
+    }
+
     public class SpriteRenderer : Renderer
     {
         public Color color;

@@ -86,7 +86,7 @@ namespace UnityEngine
         public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
 
         public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position +
-            new Vector3((p.x / Screen.width - 0.5f) * 10f * Screen.width / Screen.height, (p.y / Screen.height - 0.5f) * 10f, p.z);
+            new Vector3((p.x - Screen.width / 2f) * 10f / Screen.height, (p.y - Screen.height / 2f) * 10f / Screen.height, p.z);
     }
 
     public class SpriteRenderer : Renderer

@@ -245,7 +245,7 @@ public class GM : MonoBehaviour
             camera_shake.Instance.Shake(amplitude, duration);
             ATK = true;
             HP.value -= 0.07f;
-            GameObject obj = Instantiate(atk_eff, PLAYER.transform.position, PLAYER.transform.rotation) as GameObject;
+            GameObject obj = Instantiate(atk_eff, PLAYER.transform.position, PLAYER.transform.rotation);
             obj.transform.parent = PLAYER.transform;
         }
     }

@@ -110,9 +110,7 @@ public class MUSIC : MonoBehaviour {
 		// Progress bar runs 0 to 1 over the clip, e.g. 30 s into a 120 s clip gives 0.25.
 		MAP.value = sound.time / ONE.length;
 
-		float TT = bg_bpm;
-
-		float T1 = TT/60;
+		float T1 = bg_bpm/60;
 
 		float T2 = 5f;
 		
@@ -152,7 +150,7 @@ public class MUSIC : MonoBehaviour {
 		// Fade starts 2.5 s before the end and is created once, because end stays true afterwards.
 		if (ONE.length - sound.time <= 2.5f && end == false && END_HP== false) {
 			
-			GameObject MUSIC_END = Instantiate (end_fade, end_fade.transform.position, end_fade.transform.rotation) as GameObject;
+			GameObject MUSIC_END = Instantiate (end_fade, end_fade.transform.position, end_fade.transform.rotation);
 			MUSIC_END.transform.parent = GameObject.Find ("GM").transform;
 			end =true;
 		}
@@ -171,12 +169,12 @@ public class MUSIC : MonoBehaviour {
 				if (test >= 0 && test < best/9.5f) 
 			 	  {
 				
-					GameObject TRAP_01_ON = Instantiate (TRAP_01, TRAP_01.transform.position, TRAP_01.transform.rotation) as GameObject;
+					GameObject TRAP_01_ON = Instantiate (TRAP_01, TRAP_01.transform.position, TRAP_01.transform.rotation);
 
 					// Health pickups are only added before the ending fade has started.
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 
 						hp_items.transform.parent = TRAP_01_ON.transform;
 
@@ -193,11 +191,11 @@ public class MUSIC : MonoBehaviour {
 				if (test >= best /9.5f && test < best/8) 
 				  {
 					
-					GameObject TRAP_02_ON = Instantiate (TRAP_02, TRAP_02.transform.position, TRAP_02.transform.rotation) as GameObject;
+					GameObject TRAP_02_ON = Instantiate (TRAP_02, TRAP_02.transform.position, TRAP_02.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_02_ON.transform;
 						
@@ -210,11 +208,11 @@ public class MUSIC : MonoBehaviour {
 				if (test >= best / 8 && test < best/5) 
 			 	 {
 					
-					GameObject TRAP_03_ON = Instantiate (TRAP_03, TRAP_03.transform.position, TRAP_03.transform.rotation) as GameObject;
+					GameObject TRAP_03_ON = Instantiate (TRAP_03, TRAP_03.transform.position, TRAP_03.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_03_ON.transform;
 						
@@ -227,11 +225,11 @@ public class MUSIC : MonoBehaviour {
 				   }
 				if (test >= best / 5 && test < best/4) 
 				  {
-					GameObject TRAP_04_ON = Instantiate (TRAP_04, TRAP_04.transform.position, TRAP_04.transform.rotation) as GameObject;
+					GameObject TRAP_04_ON = Instantiate (TRAP_04, TRAP_04.transform.position, TRAP_04.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_04_ON.transform;
 						
@@ -244,11 +242,11 @@ public class MUSIC : MonoBehaviour {
 				   }
 				if (test >= best / 4 && test < best/3) 
 				  {
-					GameObject TRAP_06_ON = Instantiate (TRAP_05, TRAP_05.transform.position, TRAP_05.transform.rotation) as GameObject;
+					GameObject TRAP_06_ON = Instantiate (TRAP_05, TRAP_05.transform.position, TRAP_05.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_06_ON.transform;
 						
@@ -262,11 +260,11 @@ public class MUSIC : MonoBehaviour {
 				if (test >= best / 3 && test < best/2) 
 				  {
 
-					GameObject TRAP_05_ON = Instantiate (TRAP_06, TRAP_06.transform.position, TRAP_06.transform.rotation) as GameObject;
+					GameObject TRAP_05_ON = Instantiate (TRAP_06, TRAP_06.transform.position, TRAP_06.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_05_ON.transform;
 						
@@ -279,11 +277,11 @@ public class MUSIC : MonoBehaviour {
 
 				if(test >= best / 2 && test < best)
 				  {
-					GameObject TRAP_07_ON = Instantiate (TRAP_07, TRAP_07.transform.position, TRAP_07.transform.rotation) as GameObject;
+					GameObject TRAP_07_ON = Instantiate (TRAP_07, TRAP_07.transform.position, TRAP_07.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_07_ON.transform;
 						
@@ -303,10 +301,10 @@ public class MUSIC : MonoBehaviour {
 				if (test >= 0 && test < best/9.5f) 
 				{
 					
-					GameObject TRAP_01_ON = Instantiate (TRAP_01_2, TRAP_01_2.transform.position, TRAP_01_2.transform.rotation) as GameObject;
+					GameObject TRAP_01_ON = Instantiate (TRAP_01_2, TRAP_01_2.transform.position, TRAP_01_2.transform.rotation);
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_01_ON.transform;
 						
@@ -321,10 +319,10 @@ public class MUSIC : MonoBehaviour {
 				if (test >= best /9.5f && test < best/8) 
 				{
 					
-					GameObject TRAP_02_ON = Instantiate (TRAP_02_2, TRAP_02_2.transform.position, TRAP_02_2.transform.rotation) as GameObject;
+					GameObject TRAP_02_ON = Instantiate (TRAP_02_2, TRAP_02_2.transform.position, TRAP_02_2.transform.rotation);
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_02_ON.transform;
 						
@@ -337,11 +335,11 @@ public class MUSIC : MonoBehaviour {
 				if (test >= best / 8 && test < best/5) 
 				{
 					
-					GameObject TRAP_03_ON = Instantiate (TRAP_03_2, TRAP_03_2.transform.position, TRAP_03_2.transform.rotation) as GameObject;
+					GameObject TRAP_03_ON = Instantiate (TRAP_03_2, TRAP_03_2.transform.position, TRAP_03_2.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_03_ON.transform;
 						
@@ -353,11 +351,11 @@ public class MUSIC : MonoBehaviour {
 				}
 				if (test >= best / 5 && test < best/4) 
 				{
-					GameObject TRAP_04_ON = Instantiate (TRAP_04_2, TRAP_04_2.transform.position, TRAP_04_2.transform.rotation) as GameObject;
+					GameObject TRAP_04_ON = Instantiate (TRAP_04_2, TRAP_04_2.transform.position, TRAP_04_2.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_04_ON.transform;
 						
@@ -369,11 +367,11 @@ public class MUSIC : MonoBehaviour {
 				}
 				if (test >= best / 4 && test < best/3) 
 				{
-					GameObject TRAP_06_ON = Instantiate (TRAP_05_2, TRAP_05_2.transform.position, TRAP_05_2.transform.rotation) as GameObject;
+					GameObject TRAP_06_ON = Instantiate (TRAP_05_2, TRAP_05_2.transform.position, TRAP_05_2.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_06_ON.transform;
 						
@@ -387,11 +385,11 @@ public class MUSIC : MonoBehaviour {
 				if (test >= best / 3 && test < best/2) 
 				{
 					
-					GameObject TRAP_05_ON = Instantiate (TRAP_06_2, TRAP_06_2.transform.position, TRAP_06_2.transform.rotation) as GameObject;
+					GameObject TRAP_05_ON = Instantiate (TRAP_06_2, TRAP_06_2.transform.position, TRAP_06_2.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_05_ON.transform;
 						
@@ -404,11 +402,11 @@ public class MUSIC : MonoBehaviour {
 				
 				if(test >= best / 2 && test < best)
 				{
-					GameObject TRAP_07_ON = Instantiate (TRAP_07_2, TRAP_07_2.transform.position, TRAP_07_2.transform.rotation) as GameObject;
+					GameObject TRAP_07_ON = Instantiate (TRAP_07_2, TRAP_07_2.transform.position, TRAP_07_2.transform.rotation);
 
 					if(end ==false)
 					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation)as GameObject;
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
 						
 						hp_items.transform.parent = TRAP_07_ON.transform;
 						

@@ -160,10 +160,7 @@ public class MUSIC_GM : MonoBehaviour {
 		
 		bgm.GetOutputData (HZ, 0);
 		
-		float TT = bg_bpm;		
-		
-
-		float T1 = TT / 60;
+		float T1 = bg_bpm / 60;
 
 		float T2 = 5f;
 		
@@ -297,42 +294,42 @@ public class MUSIC_GM : MonoBehaviour {
 
 	public void DESTROY_GROUND()
 	{
-		GameObject DESTROY_GROUND = Instantiate (GROUND_OBJECT, GROUND_POS.transform.position, GROUND_POS.transform.rotation) as GameObject;
+		GameObject DESTROY_GROUND = Instantiate (GROUND_OBJECT, GROUND_POS.transform.position, GROUND_POS.transform.rotation);
 		DESTROY_GROUND.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_01()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_01_POS.transform.position, NOD_01_POS.transform.rotation) as GameObject;
+		GameObject NODES = Instantiate (NOD_OBJECT, NOD_01_POS.transform.position, NOD_01_POS.transform.rotation);
 		NODES.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_02()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_02_POS.transform.position, NOD_02_POS.transform.rotation) as GameObject;
+		GameObject NODES = Instantiate (NOD_OBJECT, NOD_02_POS.transform.position, NOD_02_POS.transform.rotation);
 		NODES.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_03()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_03_POS.transform.position, NOD_03_POS.transform.rotation) as GameObject;
+		GameObject NODES = Instantiate (NOD_OBJECT, NOD_03_POS.transform.position, NOD_03_POS.transform.rotation);
 		NODES.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_04()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_04_POS.transform.position, NOD_04_POS.transform.rotation) as GameObject;
+		GameObject NODES = Instantiate (NOD_OBJECT, NOD_04_POS.transform.position, NOD_04_POS.transform.rotation);
 		NODES.transform.parent = gameObject.transform;
 		
 	}
 
 	public void TRAP_01_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_01, TRAP_01_POS.transform.position, TRAP_01_POS.transform.rotation) as GameObject;
+		GameObject TRAPS = Instantiate (TRAP_01, TRAP_01_POS.transform.position, TRAP_01_POS.transform.rotation);
 		TRAPS.transform.parent = gameObject.transform;
 		
 
@@ -340,14 +337,14 @@ public class MUSIC_GM : MonoBehaviour {
 
 	public void TRAP_02_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_02, TRAP_02_POS.transform.position, TRAP_02_POS.transform.rotation) as GameObject;
+		GameObject TRAPS = Instantiate (TRAP_02, TRAP_02_POS.transform.position, TRAP_02_POS.transform.rotation);
 		TRAPS.transform.parent = gameObject.transform;
 		
 	}
 
 	public void TRAP_03_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_03, TRAP_03_POS.transform.position, TRAP_03_POS.transform.rotation) as GameObject;
+		GameObject TRAPS = Instantiate (TRAP_03, TRAP_03_POS.transform.position, TRAP_03_POS.transform.rotation);
 		TRAPS.transform.parent = gameObject.transform;
 		
 		
@@ -355,7 +352,7 @@ public class MUSIC_GM : MonoBehaviour {
 
 	public void TRAP_04_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_04, TRAP_04_POS.transform.position, TRAP_04_POS.transform.rotation) as GameObject;
+		GameObject TRAPS = Instantiate (TRAP_04, TRAP_04_POS.transform.position, TRAP_04_POS.transform.rotation);
 		TRAPS.transform.parent = gameObject.transform;
 		
 		

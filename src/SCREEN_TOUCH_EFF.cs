@@ -26,7 +26,7 @@ public class SCREEN_TOUCH_EFF : MonoBehaviour
 
 			// One effect per frame at the newest touch while it is held, at the world point under
 			// the touch's screen pixels.
-			GameObject SS = Instantiate (TOUCH_EFF, (Vector2)Camera.main.ScreenToWorldPoint (Input.GetTouch (TOUCH_COUNT - 1).position), TOUCH_EFF.transform.rotation) as GameObject;
+			Instantiate (TOUCH_EFF, (Vector2)Camera.main.ScreenToWorldPoint (Input.GetTouch (TOUCH_COUNT - 1).position), TOUCH_EFF.transform.rotation);
 
 
 		}

@@ -28,7 +28,7 @@ public class TOUCH_HP_ITEM : MonoBehaviour
             // The manager must have a TOUCH_HP_ITEM method, or SendMessage logs an error.
             GM.SendMessage("TOUCH_HP_ITEM");
 
-            GameObject clone = Instantiate(eat_eff, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+            GameObject clone = Instantiate(eat_eff, gameObject.transform.position, gameObject.transform.rotation);
             // Parented so the effect follows this object as it moves.
             clone.transform.parent = gameObject.transform;
 

@@ -110,16 +110,16 @@ public class MUSIC : MonoBehaviour {
 		// Progress bar runs 0 to 1 over the clip, e.g. 30 s into a 120 s clip gives 0.25.
 		MAP.value = sound.time / ONE.length;
 
-		float T1 = bg_bpm/60;
+		float beats_per_second = bg_bpm/60;
 
-		float T2 = 5f;
+		float units_per_beat = 5f;
 		
 		// Scroll speed in units per second is bpm / 60 * 5, e.g. 120 bpm gives 10 units/s.
-		float TP = T1 * T2;
+		float scroll_speed = beats_per_second * units_per_beat;
 		
-		float P2 = debugTime * TP;
+		float scroll_x = debugTime * scroll_speed;
 		
-		transform.position = new Vector3 (P2, transform.position.y, transform.position.z);
+		transform.position = new Vector3 (scroll_x, transform.position.y, transform.position.z);
 
 
 		// Spawning is gated to one trap per 0.2 s of scaled time, and stops once health has run
@@ -150,8 +150,8 @@ public class MUSIC : MonoBehaviour {
 		// Fade starts 2.5 s before the end and is created once, because end stays true afterwards.
 		if (ONE.length - sound.time <= 2.5f && end == false && END_HP== false) {
 			
-			GameObject MUSIC_END = Instantiate (end_fade, end_fade.transform.position, end_fade.transform.rotation);
-			MUSIC_END.transform.parent = GameObject.Find ("GM").transform;
+			GameObject fade = Instantiate (end_fade, end_fade.transform.position, end_fade.transform.rotation);
+			fade.transform.parent = GameObject.Find ("GM").transform;
 			end =true;
 		}
 	
@@ -242,25 +242,7 @@ public class MUSIC : MonoBehaviour {
 				   }
 				if (test >= best / 4 && test < best/3) 
 				  {
-					GameObject TRAP_06_ON = Instantiate (TRAP_05, TRAP_05.transform.position, TRAP_05.transform.rotation);
-
-					if(end ==false)
-					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
-						
-						hp_items.transform.parent = TRAP_06_ON.transform;
-						
-						hp_items.transform.position = new Vector2(TRAP_06_ON.transform.position.x ,TRAP_06_ON.transform.position.y + 3);
-					}
-					TRAP_06_ON.transform.parent = TRAP_FOLDER.transform;
-					TRAP_ON =false;
-
-				   }
-
-				if (test >= best / 3 && test < best/2) 
-				  {
-
-					GameObject TRAP_05_ON = Instantiate (TRAP_06, TRAP_06.transform.position, TRAP_06.transform.rotation);
+					GameObject TRAP_05_ON = Instantiate (TRAP_05, TRAP_05.transform.position, TRAP_05.transform.rotation);
 
 					if(end ==false)
 					{
@@ -268,9 +250,27 @@ public class MUSIC : MonoBehaviour {
 						
 						hp_items.transform.parent = TRAP_05_ON.transform;
 						
-						hp_items.transform.position = new Vector2(TRAP_05_ON.transform.position.x ,TRAP_05_ON.transform.position.y + 4);
+						hp_items.transform.position = new Vector2(TRAP_05_ON.transform.position.x ,TRAP_05_ON.transform.position.y + 3);
 					}
 					TRAP_05_ON.transform.parent = TRAP_FOLDER.transform;
+					TRAP_ON =false;
+
+				   }
+
+				if (test >= best / 3 && test < best/2) 
+				  {
+
+					GameObject TRAP_06_ON = Instantiate (TRAP_06, TRAP_06.transform.position, TRAP_06.transform.rotation);
+
+					if(end ==false)
+					{
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
+						
+						hp_items.transform.parent = TRAP_06_ON.transform;
+						
+						hp_items.transform.position = new Vector2(TRAP_06_ON.transform.position.x ,TRAP_06_ON.transform.position.y + 4);
+					}
+					TRAP_06_ON.transform.parent = TRAP_FOLDER.transform;
 					TRAP_ON =false;
 
 				}
@@ -367,25 +367,7 @@ public class MUSIC : MonoBehaviour {
 				}
 				if (test >= best / 4 && test < best/3) 
 				{
-					GameObject TRAP_06_ON = Instantiate (TRAP_05_2, TRAP_05_2.transform.position, TRAP_05_2.transform.rotation);
-
-					if(end ==false)
-					{
-						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
-						
-						hp_items.transform.parent = TRAP_06_ON.transform;
-						
-						hp_items.transform.position = new Vector2(TRAP_06_ON.transform.position.x ,TRAP_06_ON.transform.position.y + 3);
-					}
-					TRAP_06_ON.transform.parent = TRAP_FOLDER.transform;
-					TRAP_ON =false;
-					
-				}
-				
-				if (test >= best / 3 && test < best/2) 
-				{
-					
-					GameObject TRAP_05_ON = Instantiate (TRAP_06_2, TRAP_06_2.transform.position, TRAP_06_2.transform.rotation);
+					GameObject TRAP_05_ON = Instantiate (TRAP_05_2, TRAP_05_2.transform.position, TRAP_05_2.transform.rotation);
 
 					if(end ==false)
 					{
@@ -393,9 +375,27 @@ public class MUSIC : MonoBehaviour {
 						
 						hp_items.transform.parent = TRAP_05_ON.transform;
 						
-						hp_items.transform.position = new Vector2(TRAP_05_ON.transform.position.x ,TRAP_05_ON.transform.position.y + 4);
+						hp_items.transform.position = new Vector2(TRAP_05_ON.transform.position.x ,TRAP_05_ON.transform.position.y + 3);
 					}
 					TRAP_05_ON.transform.parent = TRAP_FOLDER.transform;
+					TRAP_ON =false;
+					
+				}
+				
+				if (test >= best / 3 && test < best/2) 
+				{
+					
+					GameObject TRAP_06_ON = Instantiate (TRAP_06_2, TRAP_06_2.transform.position, TRAP_06_2.transform.rotation);
+
+					if(end ==false)
+					{
+						GameObject hp_items = Instantiate(hp_item,hp_item.transform.position,hp_item.transform.rotation);
+						
+						hp_items.transform.parent = TRAP_06_ON.transform;
+						
+						hp_items.transform.position = new Vector2(TRAP_06_ON.transform.position.x ,TRAP_06_ON.transform.position.y + 4);
+					}
+					TRAP_06_ON.transform.parent = TRAP_FOLDER.transform;
 					TRAP_ON =false;
 					
 				}

@@ -160,23 +160,23 @@ public class MUSIC_GM : MonoBehaviour {
 		
 		bgm.GetOutputData (HZ, 0);
 		
-		float T1 = bg_bpm / 60;
+		float beats_per_second = bg_bpm / 60;
 
-		float T2 = 5f;
+		float units_per_beat = 5f;
 		
-		float TP = T1 * T2;
+		float scroll_speed = beats_per_second * units_per_beat;
 		
 		// Moves opposite to MUSIC at the same bpm / 60 * 5 speed, starting from the scene
 		// position.
-		float P2 = fStartXPos - debugTime * TP;
+		float scroll_x = fStartXPos - debugTime * scroll_speed;
 		
-		transform.position = new Vector3 (P2, transform.position.y, transform.position.z);
+		transform.position = new Vector3 (scroll_x, transform.position.y, transform.position.z);
 
 
 		MUSIC_COUNT =((int) debugTime);
 
 		// COUNT advances in beats (bpm / 60 per second), e.g. 120 bpm gives 2 beats per second.
-		COUNT += Time.deltaTime * TP/T2;
+		COUNT += Time.deltaTime * scroll_speed/units_per_beat;
 		INT_COUNT = ((int)COUNT);
 
 		if (INT_COUNT % 2 == 0 && A_CHEAK == false) {
@@ -250,18 +250,18 @@ public class MUSIC_GM : MonoBehaviour {
 
 							if (gizun [10] > 0.110f && gizun [10] <= 0.120f ) 
 							{
-								int ss = Random.Range(1, 3);
+								int ground_roll = Random.Range(1, 3);
 								
-								if(ss ==1)
+								if(ground_roll ==1)
 								{
 									NODE_04();
 									DESTROY_GROUND ();
 								}
 								
-								if(ss ==2)
+								if(ground_roll ==2)
 								{
 									NODE_04();
-									// With ss 2, ground is placed only on every second such beat.
+									// On a roll of 2, ground is placed only on every second such beat.
 									no_ground_count +=1;
 									
 									if(no_ground_count ==2)
@@ -278,9 +278,9 @@ public class MUSIC_GM : MonoBehaviour {
 			if (gizun [10] > 0.120f) 
 			{
 				NODE_04();
-				int ss = Random.Range(1, 3);
+				int ground_roll = Random.Range(1, 3);
 				
-				if(ss ==2)
+				if(ground_roll ==2)
 				{
 					DESTROY_GROUND ();
 				}
@@ -294,66 +294,66 @@ public class MUSIC_GM : MonoBehaviour {
 
 	public void DESTROY_GROUND()
 	{
-		GameObject DESTROY_GROUND = Instantiate (GROUND_OBJECT, GROUND_POS.transform.position, GROUND_POS.transform.rotation);
-		DESTROY_GROUND.transform.parent = gameObject.transform;
+		GameObject ground = Instantiate (GROUND_OBJECT, GROUND_POS.transform.position, GROUND_POS.transform.rotation);
+		ground.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_01()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_01_POS.transform.position, NOD_01_POS.transform.rotation);
-		NODES.transform.parent = gameObject.transform;
+		GameObject node = Instantiate (NOD_OBJECT, NOD_01_POS.transform.position, NOD_01_POS.transform.rotation);
+		node.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_02()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_02_POS.transform.position, NOD_02_POS.transform.rotation);
-		NODES.transform.parent = gameObject.transform;
+		GameObject node = Instantiate (NOD_OBJECT, NOD_02_POS.transform.position, NOD_02_POS.transform.rotation);
+		node.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_03()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_03_POS.transform.position, NOD_03_POS.transform.rotation);
-		NODES.transform.parent = gameObject.transform;
+		GameObject node = Instantiate (NOD_OBJECT, NOD_03_POS.transform.position, NOD_03_POS.transform.rotation);
+		node.transform.parent = gameObject.transform;
 		
 	}
 
 	public void NODE_04()
 	{
-		GameObject NODES = Instantiate (NOD_OBJECT, NOD_04_POS.transform.position, NOD_04_POS.transform.rotation);
-		NODES.transform.parent = gameObject.transform;
+		GameObject node = Instantiate (NOD_OBJECT, NOD_04_POS.transform.position, NOD_04_POS.transform.rotation);
+		node.transform.parent = gameObject.transform;
 		
 	}
 
 	public void TRAP_01_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_01, TRAP_01_POS.transform.position, TRAP_01_POS.transform.rotation);
-		TRAPS.transform.parent = gameObject.transform;
+		GameObject trap = Instantiate (TRAP_01, TRAP_01_POS.transform.position, TRAP_01_POS.transform.rotation);
+		trap.transform.parent = gameObject.transform;
 		
 
 	}
 
 	public void TRAP_02_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_02, TRAP_02_POS.transform.position, TRAP_02_POS.transform.rotation);
-		TRAPS.transform.parent = gameObject.transform;
+		GameObject trap = Instantiate (TRAP_02, TRAP_02_POS.transform.position, TRAP_02_POS.transform.rotation);
+		trap.transform.parent = gameObject.transform;
 		
 	}
 
 	public void TRAP_03_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_03, TRAP_03_POS.transform.position, TRAP_03_POS.transform.rotation);
-		TRAPS.transform.parent = gameObject.transform;
+		GameObject trap = Instantiate (TRAP_03, TRAP_03_POS.transform.position, TRAP_03_POS.transform.rotation);
+		trap.transform.parent = gameObject.transform;
 		
 		
 	}
 
 	public void TRAP_04_ON()
 	{
-		GameObject TRAPS = Instantiate (TRAP_04, TRAP_04_POS.transform.position, TRAP_04_POS.transform.rotation);
-		TRAPS.transform.parent = gameObject.transform;
+		GameObject trap = Instantiate (TRAP_04, TRAP_04_POS.transform.position, TRAP_04_POS.transform.rotation);
+		trap.transform.parent = gameObject.transform;
 		
 		
 	}

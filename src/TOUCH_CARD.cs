@@ -20,22 +20,22 @@ public class TOUCH_CARD : MonoBehaviour, IBeginDragHandler , IDragHandler, IEndD
 
 
 
-	public void OnBeginDrag (PointerEventData EVENT_DATE)
+	public void OnBeginDrag (PointerEventData eventData)
 	{
 		Drag_Eff.SetActive (true);
 		gameObject.transform.localScale = gameObject.transform.localScale * 2;
 
 	}
 
-	public void OnDrag (PointerEventData EVENT_DATE)
+	public void OnDrag (PointerEventData eventData)
 	{
 		Drag_Eff.SetActive (true);
 		// Follows the pointer in screen pixels.
-		transform.position = EVENT_DATE.position;
+		transform.position = eventData.position;
 
 	}
 
-	public void OnEndDrag (PointerEventData EVENT_DATE)
+	public void OnEndDrag (PointerEventData eventData)
 	{	
 		Drag_Eff.SetActive (false);
 		gameObject.transform.localScale = gameObject.transform.localScale /2;

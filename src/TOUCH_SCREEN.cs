@@ -26,17 +26,17 @@ public class TOUCH_SCREEN : MonoBehaviour, IPointerDownHandler
         {
             Debug.Log("X" + eventData.position.x);
             Debug.Log("Y" + eventData.position.y);
-            GameObject A = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation);
+            GameObject effect = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation);
             // The prefab's own position is replaced by the world point under the press.
-            A.transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.pressPosition);
+            effect.transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.pressPosition);
             Debug.Log("R");
         }
         if (eventData.position.x >= 640)
         {
             Debug.Log("X" + eventData.position.x);
             Debug.Log("Y" + eventData.position.y);
-            GameObject A = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation);
-            A.transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.pressPosition);
+            GameObject effect = Instantiate(TOUCH_EFF, TOUCH_EFF.transform.position, TOUCH_EFF.transform.rotation);
+            effect.transform.position = (Vector2)Camera.main.ScreenToWorldPoint(eventData.pressPosition);
             Debug.Log("L");
 
         }

@@ -19,7 +19,7 @@ public class JobTests
     static GameObject[] Traps() => SceneManager.liveObjects.Where(o => o.tag == "TRAP" && o.name.EndsWith("(Clone)")).ToArray();
 
     [Fact]
-    public void J1_LoadingScreenOpensTheLogoAfterThreeSeconds()
+    public void LoadingScreenOpensTheLogoAfterThreeSeconds()
     {
         Start("DOWN_LOAD");
         PlayerPrefs.SetFloat("MAIN", 1);
@@ -33,7 +33,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_LogoUntilGoToMainAndTheMenuAtOnceOnceBackFromAGame()
+    public void LogoUntilGoToMainAndTheMenuAtOnceOnceBackFromAGame()
     {
         Start("MAIN_LOGO");
         Type("run 0.5");
@@ -50,7 +50,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_TrackChoiceWrapsBothWaysShowsItsNameAndPlaysAtOnce()
+    public void TrackChoiceWrapsBothWaysShowsItsNameAndPlaysAtOnce()
     {
         Menu();
         Type("press LOGO_MAIN BACK_SELECT_MUSIC_DOWN");
@@ -70,7 +70,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_CharacterChoiceShowsItAndAppliesItsLiftGravityAndTraps()
+    public void CharacterChoiceShowsItAndAppliesItsLiftGravityAndTraps()
     {
         Menu(Song(20));
         Type("press LOGO_MAIN SELECT_PLAYER", "run 0.1");
@@ -92,7 +92,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_ItemColourIsStoredAndTintsImagesAndItems()
+    public void ItemColourIsStoredAndTintsImagesAndItems()
     {
         Menu(Song(20));
         Type("slide R 0.2", "slide G 0.4", "slide B 0.6", "run 0.1");
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_VolumeIsStoredAndSetsThePlayingTrack()
+    public void VolumeIsStoredAndSetsThePlayingTrack()
     {
         Menu();
         Type("slide SOUND 0.7", "run 0.1");
@@ -115,7 +115,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_HowToPlayShowsOneOfThreePagesOrLoadsTheGameAndTheCardShowsTheHint()
+    public void HowToPlayShowsOneOfThreePagesOrLoadsTheGameAndTheCardShowsTheHint()
     {
         Menu();
         Assert.Equal("ON", Get<Text>("HOW_TO_PLAY_TEXT").text);
@@ -144,7 +144,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_ResetClearsTheBestScores()
+    public void ResetClearsTheBestScores()
     {
         Menu();
         PlayerPrefs.SetFloat("2_best", 9);
@@ -155,7 +155,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_TheLevelScrollsWithTheMusicAndItsTrapsAndItemsComeFromTheSpectrum()
+    public void TheLevelScrollsWithTheMusicAndItsTrapsAndItemsComeFromTheSpectrum()
     {
         Start("PLQY", Song(20));
         Type("run 3");
@@ -177,7 +177,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_HealthDrainsTrapsHurtOncePerHalfSecondItemsHealAndCount()
+    public void HealthDrainsTrapsHurtOncePerHalfSecondItemsHealAndCount()
     {
         Start("PLQY", Song(20));
         PlayerPrefs.SetFloat("1_best", 12);
@@ -215,7 +215,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_RunnerJumpsTwiceDucksStandsLandsAndRespawns()
+    public void RunnerJumpsTwiceDucksStandsLandsAndRespawns()
     {
         Start("PLQY");
         Type("run 0.1");
@@ -256,7 +256,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_PauseFreezesTheGameAndResumeGoesOn()
+    public void PauseFreezesTheGameAndResumeGoesOn()
     {
         Start("PLQY", Song(20));
         Type("run 1", "press GM stop_on");
@@ -272,7 +272,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_GameOverAtZeroHealthThenRestartOrBackToTheMenu()
+    public void GameOverAtZeroHealthThenRestartOrBackToTheMenu()
     {
         Start("PLQY", Song(20));
         Type("run 1");
@@ -294,7 +294,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_OneContinueByAdOnlyOnlineAndOnlyOnce()
+    public void OneContinueByAdOnlyOnlineAndOnlyOnce()
     {
         Start("PLQY", Song(20));
         Type("run 0.1", "slide HP 0", "run 0.1");
@@ -318,7 +318,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_TheEndOfTheTrackFadesShowsTheEndPageAndSavesTheBest()
+    public void TheEndOfTheTrackFadesShowsTheEndPageAndSavesTheBest()
     {
         Start("PLQY", Song(4));
         PlayerPrefs.SetFloat("select_music_number", 2);
@@ -342,7 +342,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_RhythmBuilderWaitsForATrackThenBuildsOnTheBeat()
+    public void RhythmBuilderWaitsForATrackThenBuildsOnTheBeat()
     {
         Start("MUSIC_GM", Song(20));
         Type("run 0.5");
@@ -365,7 +365,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_EffectsComeAndGoTrapsItemsAndNotesAreRemovedAndThingsFollow()
+    public void EffectsComeAndGoTrapsItemsAndNotesAreRemovedAndThingsFollow()
     {
         Menu();
         Type("touch 100 200", "run 0.1");
